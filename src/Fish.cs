@@ -14,7 +14,7 @@ public class Fish : MonoBehaviour
     }
 
     // Constants
-    public const float LIFE_TIME = 60f;
+    private const float LIFE_TIME = 60f;
 
     // Variables
     private float LifeLeft = LIFE_TIME;
