@@ -14,8 +14,8 @@ public class FishSpawner : MonoBehaviour
     private const float SPAWN_CHANCE_SNAPPY_SNAPPER = 0.002f;
     private const float SPAWN_CHANCE_COOL_COD = 0.3f;
     private const float SPAWN_CHANCE_FISHY_FISH = 1f;
-    private const int FISH_MIN_SPAWN_DISTANCE_FROM_SPAWNER = 2;
-    private const int FISH_MAX_SPAWN_DISTANCE_FROM_SPAWNER = 9;
+    private const float FISH_MIN_SPAWN_DISTANCE_FROM_SPAWNER = 2f;
+    private const float FISH_MAX_SPAWN_DISTANCE_FROM_SPAWNER = 9f;
 
     // Variables
     private float SpawnCooldown;
@@ -46,7 +46,7 @@ public class FishSpawner : MonoBehaviour
     {
         if (PlayerIsCloseEnough())
         {
-            SpawnCooldown -= Time.fixedDeltaTime;
+            SpawnCooldown -= Time.deltaTime;
             if (SpawnCooldown <= 0)
             {
                 SpawnFish(false);

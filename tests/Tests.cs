@@ -18,6 +18,7 @@ public class Tests
             Object.Destroy(gameObject);
         }
         UnityEngine.Random.InitState(1);
+        Time.deltaTime = 0.02f;
     }
 
     private static Fish[] FishInScene() => Object.FindObjectsOfType<Fish>();
@@ -56,6 +57,12 @@ public class Tests
         var before = FishInScene().Length;
         Frames(200);
         Assert.Equal(before, FishInScene().Length);
+
+        // At 10 frames a second the wait still runs in seconds.
+        Time.deltaTime = 0.1f;
+        Main.PlayerShip.transform.position = new Vector3();
+        Frames(21);
+        Assert.True(FishInScene().Length > before);
     }
 
     [Fact]

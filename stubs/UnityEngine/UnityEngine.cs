@@ -139,9 +139,8 @@ namespace UnityEngine
 
     public static class Time
     {
-        // The start's frame step.
-        public static float deltaTime => 0.02f;
-        public static float fixedDeltaTime => 0.02f;
+        // The frame step; settable here, as no engine measures it.
+        public static float deltaTime = 0.02f;
     }
 
     public static class Resources
