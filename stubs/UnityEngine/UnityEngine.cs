@@ -15,10 +15,6 @@ namespace UnityEngine
 
         public static GameObject Instantiate(GameObject original)
         {
-            if (original == null)
-            {
-                throw new ArgumentException("The Object you want to instantiate is null.");
-            }
             var clone = new GameObject(original.name + "(Clone)");
             clone.Components.Clear();
             foreach (var component in original.Components)
