@@ -35,12 +35,11 @@ namespace Assets.Scripts
         {
             Library = this;
 
-            var t = transform;
-            SoundSourceCritical = t.Find("Critical").GetComponent<AudioSource>();
-            SoundSourceImportant = t.Find("Important").GetComponent<AudioSource>();
-            SoundSourceStandard = t.Find("Standard").GetComponent<AudioSource>();
-            SoundSourceMinor = t.Find("Minor").GetComponent<AudioSource>();
-            SoundSourceMusic = t.Find("Music").GetComponent<AudioSource>();
+            SoundSourceCritical = transform.Find("Critical").GetComponent<AudioSource>();
+            SoundSourceImportant = transform.Find("Important").GetComponent<AudioSource>();
+            SoundSourceStandard = transform.Find("Standard").GetComponent<AudioSource>();
+            SoundSourceMinor = transform.Find("Minor").GetComponent<AudioSource>();
+            SoundSourceMusic = transform.Find("Music").GetComponent<AudioSource>();
         }
 
         public void Start()
