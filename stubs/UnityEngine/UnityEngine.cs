@@ -92,9 +92,9 @@ namespace UnityEngine
         public Vector3 eulerAngles;
         public Transform parent;
 
-        public Transform Find(string n)
+        public Transform Find(string name)
         {
-            return FindObjectsOfType<GameObject>().FirstOrDefault(g => g.transform.parent == this && g.name == n)?.transform;
+            return FindObjectsOfType<GameObject>().FirstOrDefault(g => g.transform.parent == this && g.name == name)?.transform;
         }
     }
 
